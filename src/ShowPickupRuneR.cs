@@ -1,0 +1,40 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Shows an icon while RuneRDisplayTime is positive and counts that time down each frame.
+/// </summary>
+public class ShowPickupRuneR : MonoBehaviour
+{
+
+    Rect rect;
+    Texture texture;
+
+    void Start()
+    {
+
+        float size = Screen.width * 0.072f;
+
+        // This shares the rect with the A, L, T and U icons.
+        rect = new Rect(Screen.width / 10 - size / 2, Screen.height * 0.9f, size, size);
+
+        texture = Resources.Load("Textures/Cat") as Texture;
+
+    }
+
+    void Update()
+    {
+        if (GameVariables.RuneRDisplayTime > 0)
+        {
+            GameVariables.RuneRDisplayTime -= Time.deltaTime;
+        }
+    }
+
+    void OnGUI()
+    {
+        if (GameVariables.RuneRDisplayTime > 0f)
+        {
+            GUI.DrawTexture(rect, texture);
+        }
+    }
+}
