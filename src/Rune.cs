@@ -38,9 +38,9 @@ public class Rune : MonoBehaviour, IPickupable {
             if(hit.collider.CompareTag("Slot"))
             {
                 Debug.Log("Found slot");
-                _runerit.PlaceRune(this, GetComponent<Renderer>().material, hit.collider.gameObject);
                 isPlaced = true;
                 gameObject.SetActive(false);
+                _runerit.PlaceRune(this, GetComponent<Renderer>().material, hit.collider.gameObject);
             }
             else
             {
