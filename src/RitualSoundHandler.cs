@@ -26,6 +26,10 @@ public class RitualSoundHandler : MonoBehaviour
 
     public void PlayPreliminaryAudio()
     {
+        if (_PreliminaryAudio != null && _PreliminaryAudio.Length > 0)
+        {
+            StartCoroutine(PlaySoundSequence(_source, _PreliminaryAudio));
+        }
     }
 
     private void _objective__OnObjectiveStateChange(ObjectiveBase.ObjectiveStates _state)
@@ -39,10 +43,7 @@ public class RitualSoundHandler : MonoBehaviour
                 }
                 break;
 			case ObjectiveBase.ObjectiveStates.PREEVENT:
-                if (_PreliminaryAudio != null && _PreliminaryAudio.Length > 0)
-                {
-                    StartCoroutine(PlaySoundSequence(_source, _PreliminaryAudio));
-                }
+                PlayPreliminaryAudio();
 				break;
             case ObjectiveBase.ObjectiveStates.SLUMBERING:
                 if (_OnPausedObjectiveClips != null && _OnPausedObjectiveClips.Length != 0)
