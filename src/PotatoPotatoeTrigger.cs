@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// When the player first enters, this starts the potato objective's pre-event and then disables
-/// itself, so it fires only once.
+/// When the player first enters, this starts the potato objective's pre-event and its enterRoom
+/// animation, and then disables itself, so it fires only once.
 /// </summary>
 public class PotatoPotatoeTrigger : MonoBehaviour {
 
@@ -13,6 +13,7 @@ public class PotatoPotatoeTrigger : MonoBehaviour {
         if (col.CompareTag("Player"))
         {
             _objective.DoPreEvent();
+            _objective.InitiateAnim();
             gameObject.SetActive(false);
 			
         }
