@@ -11,6 +11,7 @@ public static class GameVariables {
     /// </summary>
     public static System.Collections.Generic.List<Rune> _runes = new List<Rune>();
 
+    public static int runeA = 0;
     public static int runeI = 0;
     public static int runeL = 0;
     public static int runeR = 0;
