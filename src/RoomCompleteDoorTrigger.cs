@@ -6,7 +6,7 @@ public class RoomCompleteDoorTrigger : MonoBehaviour {
 	// Use this for initialization
      RoomHandler _currentRoom;
 	/// <summary>
-	/// Prefers the room registered by RoomManager and falls back to any RoomHandler in the loaded
+	/// Prefers the room registered in RoomManager and falls back to any RoomHandler in the loaded
 	/// scenes.
 	/// </summary>
 	void Start () {

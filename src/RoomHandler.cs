@@ -11,6 +11,12 @@ public class RoomHandler : MonoBehaviour {
     int NumberOfCompletedRituals;
     public Ritual[] _rituals;
     List<Ritual> _CompletedRituals = new List<Ritual>();
+
+    // Registers this room before the door triggers look it up in their Start.
+    void Awake () {
+        RoomManager._currentRoom = this;
+    }
+
 	// Use this for initialization
 	void Start () {
 
