@@ -16,11 +16,38 @@ public abstract class SceneTest
         Host.Reset();
         RoomManager._instance = null;
         RoomManager._currentRoom = null;
+        Movement.CurrentVelocity = Vector3.zero;
+        GameVariables._runes.Clear();
     }
 
     protected static T Add<T>(string name) where T : Component, new()
     {
         return new GameObject(name).AddComponent<T>();
+    }
+
+    /// <summary>
+    /// The view: a MainCamera at the origin looking along +z, grabbing with GrabAndDrop.
+    /// </summary>
+    protected static Camera View()
+    {
+        Camera view = Add<Camera>("Camera");
+        view.gameObject.tag = "MainCamera";
+        view.gameObject.AddComponent<GrabAndDrop>();
+        return view;
+    }
+
+    protected static GameObject Box(string name, Vector3 position, int layer = 0)
+    {
+        GameObject box = new GameObject(name) { layer = layer };
+        box.transform.position = position;
+        box.AddComponent<Collider>();
+        return box;
+    }
+
+    protected static void Click(int button = 0)
+    {
+        Input.PressMouseButton(button);
+        Step();
     }
 
     protected static void Step(int frames = 1)
