@@ -302,7 +302,7 @@ namespace UnityEngine
 
         static List<MonoBehaviour> Behaviours()
         {
-            return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+            return Object.FindObjectsOfType<MonoBehaviour>().ToList();
         }
 
         static void SendToAll(string message)
