@@ -26,6 +26,7 @@ public class IngameMenuHandler : MonoBehaviour {
 	void Start () {
         _Resume.onClick.AddListener(() => {
             MenuOpen = false;
+            StopAllCoroutines();
             StartCoroutine(OpenCloseMenu(_IngameMenuCanvasGrp, MenuOpen,4));
         });
         _BackToMenu.onClick.AddListener(() => {
@@ -39,8 +40,7 @@ public class IngameMenuHandler : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Each Escape press starts a new fade; earlier coroutines are not stopped, so rapid
-        // presses run several at once.
+        // Each Escape press stops the running fade and starts a new one from the current alpha.
         if(Input.GetKeyDown(KeyCode.Escape))
         {
             if(MenuOpen)
@@ -51,6 +51,7 @@ public class IngameMenuHandler : MonoBehaviour {
             {
                 MenuOpen = true;
             }
+            StopAllCoroutines();
             StartCoroutine(OpenCloseMenu(_IngameMenuCanvasGrp, MenuOpen, 4));
 
         }

@@ -16,6 +16,7 @@ public class RitualSoundHandler : MonoBehaviour
     public AudioClip[] _OnPausedObjectiveClips;
     public AudioClip[] _OnFailedObjectiveClips;
     public AudioClip[] _OnSolvedObjectiveClips;
+    int _sequence;
 
     void Start()
     {
@@ -75,12 +76,11 @@ public class RitualSoundHandler : MonoBehaviour
     {
         if (_clips == null) { yield break; }
 
-        // This stops every coroutine on this component, including any older sequence still
-        // running.
-        StopAllCoroutines();
+        // Numbering the sequences ends any older one at its next yield, and not this one.
+        int sequence = ++_sequence;
 
         int i = 0;
-        while (i < _clips.Length)
+        while (i < _clips.Length && sequence == _sequence)
         {
             _source.clip = _clips[i];
             _source.Play();

@@ -60,6 +60,12 @@ public class BootTests : SceneTest
         Input.PressKey(KeyCode.Escape);
         Step(15);
         Assert.Equal(0f, group.alpha);
+        // Escape again while it still fades in: the newer fade takes over.
+        Input.PressKey(KeyCode.Escape);
+        Step(2);
+        Input.PressKey(KeyCode.Escape);
+        Step(15);
+        Assert.Equal(0f, group.alpha);
 
         Input.PressKey(KeyCode.Escape);
         Step(15);

@@ -111,7 +111,6 @@ namespace UnityEngine
 
         internal bool awoken, started;
         readonly List<Routine> routines = new List<Routine>();
-        Routine running;
 
         /// <summary>
         /// Runs the routine to its first yield at once.
@@ -124,31 +123,22 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Called from inside a coroutine, it stops the others and not the one calling it.
+        /// Called from inside a coroutine, it stops that one too: it runs on to its next yield only.
         /// </summary>
         public void StopAllCoroutines()
         {
-            routines.RemoveAll(r => r != running);
+            routines.Clear();
         }
 
         void Advance(Routine routine)
         {
-            Routine outer = running;
-            running = routine;
-            try
+            if (!routine.body.MoveNext())
             {
-                if (!routine.body.MoveNext())
-                {
-                    routines.Remove(routine);
-                    return;
-                }
-                routine.frame = Host.frame;
-                routine.due = routine.body.Current is WaitForSeconds wait ? Time.time + wait.seconds : 0f;
+                routines.Remove(routine);
+                return;
             }
-            finally
-            {
-                running = outer;
-            }
+            routine.frame = Host.frame;
+            routine.due = routine.body.Current is WaitForSeconds wait ? Time.time + wait.seconds : 0f;
         }
 
         /// <summary>
