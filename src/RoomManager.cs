@@ -39,9 +39,11 @@ public class RoomManager : MonoBehaviour {
         {
             SceneManager.LoadScene("UIScene", LoadSceneMode.Additive);
         }
-        // When the active scene is the current room, it is unloaded and the next index is loaded.
+        // When the active scene is the current room, it is unloaded and the next index is loaded;
+        // the final room stays.
         if (SceneManager.GetActiveScene().name == roomNames[currentLevel])
         {
+            if (currentLevel == roomNames.Length - 1) { return; }
             SceneManager.UnloadScene(roomNames[currentLevel]);
             currentLevel++;
         }
@@ -52,9 +54,10 @@ public class RoomManager : MonoBehaviour {
             return;
         }
         AsyncOperation async = SceneManager.LoadSceneAsync(roomNames[currentLevel], LoadSceneMode.Additive);
-        // Sets the active scene right after the async load starts; the next call's name check
+        // Sets the active scene once the async load completes; the next call's name check
         // relies on this.
-        SceneManager.SetActiveScene(SceneManager.GetSceneByName(roomNames[currentLevel]));
+        string room = roomNames[currentLevel];
+        async.completed += operation => SceneManager.SetActiveScene(SceneManager.GetSceneByName(room));
         FirstTime = false;
     }
 	// Update is called once per frame

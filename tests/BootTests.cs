@@ -28,8 +28,13 @@ public class BootTests : SceneTest
         Assert.Equal("Room1", SceneManager.GetActiveScene().name);
 
         manager.LoadRoom();
+        Step();
         Assert.Equal(new[] { "Main", "UIScene", "Room2" }, Loaded());
         Assert.Equal("Room2", SceneManager.GetActiveScene().name);
+        // The final room stays.
+        manager.LoadRoom();
+        Step();
+        Assert.Equal(new[] { "Main", "UIScene", "Room2" }, Loaded());
     }
 
     [Fact]

@@ -163,7 +163,15 @@ namespace UnityEngine
 
     public class WaitForEndOfFrame { }
 
-    public class AsyncOperation { }
+    public class AsyncOperation
+    {
+        public event Action<AsyncOperation> completed;
+
+        internal void Complete()
+        {
+            completed?.Invoke(this);
+        }
+    }
 
     [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute { }
@@ -221,6 +229,7 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         static readonly List<string> loaded = new List<string>();
+        static readonly List<Action> loading = new List<Action>();
         static string active;
 
         public static int sceneCount => loaded.Count;
@@ -234,10 +243,21 @@ namespace UnityEngine.SceneManagement
             KeepActiveLoaded();
         }
 
+        /// <summary>
+        /// The scene is loaded at the start of the next frame, and then the operation completes.
+        /// </summary>
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
-            LoadScene(sceneName, mode);
-            return new AsyncOperation();
+            AsyncOperation operation = new AsyncOperation();
+            loading.Add(() => { LoadScene(sceneName, mode); operation.Complete(); });
+            return operation;
+        }
+
+        internal static void FinishLoads()
+        {
+            List<Action> finished = new List<Action>(loading);
+            loading.Clear();
+            finished.ForEach(load => load());
         }
 
         public static void UnloadScene(string sceneName)
@@ -265,6 +285,7 @@ namespace UnityEngine.SceneManagement
         internal static void Reset()
         {
             loaded.Clear();
+            loading.Clear();
             active = null;
         }
     }

@@ -238,15 +238,16 @@ namespace UnityEngine
         internal static int frame;
 
         /// <summary>
-        /// One frame: Awake for components added since the last step, Start before their first
-        /// Update, then FixedUpdate, Update, coroutines, LateUpdate, OnGUI, end-of-frame
-        /// coroutines and pending destroys.
+        /// One frame: asynchronous scene loads finish, Awake for components added since the last
+        /// step, Start before their first Update, then FixedUpdate, Update, coroutines, LateUpdate,
+        /// OnGUI, end-of-frame coroutines and pending destroys.
         /// </summary>
         public static void Step(float deltaTime)
         {
             frame++;
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
+            SceneManager.FinishLoads();
             foreach (MonoBehaviour behaviour in Behaviours().Where(b => !b.awoken))
             {
                 behaviour.awoken = true;
