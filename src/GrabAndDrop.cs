@@ -78,7 +78,7 @@ public class GrabAndDrop : MonoBehaviour
 
     /// <summary>
     /// Uses _mask to keep the held object from passing through geometry. It is placed in front of
-    /// the hit by its x scale.
+    /// the hit by its x scale, and never behind the camera.
     /// </summary>
     Vector3 GrabPoint(float range)
     {
@@ -91,7 +91,7 @@ public class GrabAndDrop : MonoBehaviour
         if (Physics.Raycast(ray, out hit, range, _mask))
         {
             // Set the object just in front of the hit location
-            return (ray.origin + ray.direction * ((ray.origin - hit.point).magnitude - grabbedObject.transform.localScale.x));
+            return (ray.origin + ray.direction * Mathf.Max(0, (ray.origin - hit.point).magnitude - grabbedObject.transform.localScale.x));
         }
         else
         {

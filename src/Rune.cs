@@ -52,8 +52,8 @@ public class Rune : MonoBehaviour, IPickupable {
     public void OnSolvingCallback(bool success)
     {
         // On success a placed rune is destroyed. On failure, or if it was never placed, it is
-        // re-enabled so it can be tried again.
+        // re-enabled, no longer placed, so it can be tried again.
         if(success && isPlaced) { Destroy(gameObject); }
-        else { gameObject.SetActive(true); }
+        else { isPlaced = false; gameObject.SetActive(true); }
     }
 }
