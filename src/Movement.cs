@@ -79,7 +79,7 @@ public class Movement : MonoBehaviour
     void Move()
     {
         //Get movement vector from input
-        Vector3 moveDirec = GetMovementFfromInputs();
+        Vector3 moveDirec = GetMovementFromInputs();
         // This is set before the early return, so standing still writes zero.
         CurrentVelocity = moveDirec * Time.deltaTime;
 
@@ -101,7 +101,7 @@ public class Movement : MonoBehaviour
         _playerModel.rotation = Quaternion.Euler(childEulerAngs);
     }
 
-    Vector3 GetMovementFfromInputs()
+    Vector3 GetMovementFromInputs()
     {
         Vector3 result = Vector3.zero;
 
