@@ -9,7 +9,7 @@ public static class GameVariables {
     /// <summary>
     /// Runes that have been picked up, each one added only once.
     /// </summary>
-    public static System.Collections.Generic.List<Rune> _runes = new List<Rune>();
+    public static List<Rune> _runes = new List<Rune>();
 
     public static int runeA = 0;
     public static int runeI = 0;
